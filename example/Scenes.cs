@@ -89,11 +89,18 @@ public static class Scenes
         obj.soundToPlay = new[] { new AudioClip("soundToPlay0"), new AudioClip("soundToPlay1") };
     }
 
-    static GameObject Jumpscare(string name, float x, float z)
+    static GameObject Zone(string name, float x, float z, float size)
     {
         GameObject zone = Make(name, x, 1, z);
-        zone.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
-        zone.GetComponent<BoxCollider>().isTrigger = true;
+        BoxCollider box = zone.AddComponent<BoxCollider>();
+        box.size = new Vector3(size, 2, size);
+        box.isTrigger = true;
+        return zone;
+    }
+
+    static GameObject Jumpscare(string name, float x, float z)
+    {
+        GameObject zone = Zone(name, x, z, 2);
         zone.AddComponent<Jumpscare>().animatedObj = Make(name + "Ghost", x, 1, z, zone.transform);
         return zone;
     }
@@ -201,9 +208,7 @@ public static class Scenes
         SecretCam secretCam = Make("SecretCam", -12, 2.5f, 2).AddComponent<SecretCam>();
         Solid("CamCable", -10, 1.6f, 2, 0.3f, "Cable").AddComponent<Cutted>().myCam = secretCam;
 
-        GameObject wardrobe = Make("Wardrobe", 0, 1, -4);
-        wardrobe.AddComponent<BoxCollider>().size = new Vector3(1.5f, 2, 1.5f);
-        wardrobe.GetComponent<BoxCollider>().isTrigger = true;
+        GameObject wardrobe = Zone("Wardrobe", 0, -4, 1.5f);
         wardrobe.AddComponent<Hiddenable>().hiddenPoint = Make("HiddenPoint", 0, 1, -4, wardrobe.transform).transform;
 
         Door("HallDoor", 0, 30, 0.2f, 2, false);

@@ -155,8 +155,12 @@ public class JobTests : Play
         Assert.True(Saw("sound pickUp") && Get("DropButton"));
         Assert.Same(Get("RedKeyHolder").transform, key.parent);
         Assert.Equal(Get("RedKeyHolder").transform.position.x, key.position.x);
+        Host.SetAxis("Mouse X", 1);
+        Wait(0.1f);
+        Assert.True(key.localPosition.x < 0);
         Host.Click("DropButton");
         Wait(1.6f);
+        Assert.True(Saw("destroy RedKey weaponSway"));
         Assert.Null(key.parent);
         Assert.True(key.GetComponent<Rigidbody>().velocity.z > 0);
         Assert.True(Saw("sound soundToPlay0") || Saw("sound soundToPlay1"));
