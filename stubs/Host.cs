@@ -166,6 +166,8 @@ namespace UnityEngine
 
         public static void Click(string name) => Safely(() => GameObject.Find(name).GetComponent<Button>().onClick.Invoke());
 
+        internal static IEnumerable<Component> ActiveComponents() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
+
         internal static bool Runs(MonoBehaviour script) => !script.destroyed && script.enabled && script.gameObject.activeInHierarchy;
 
         static void Send(List<MonoBehaviour> scripts, string message)

@@ -30,7 +30,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            Host.ActiveComponents().OfType<T>().FirstOrDefault();
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {

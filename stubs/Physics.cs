@@ -63,7 +63,7 @@ namespace UnityEngine
     {
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-        static List<BoxCollider> Boxes() => Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<BoxCollider>().ToList();
+        static List<BoxCollider> Boxes() => Host.ActiveComponents().OfType<BoxCollider>().ToList();
 
         /// <summary>
         /// The nearest box along the ray; a box that holds the origin is not hit.
@@ -105,7 +105,7 @@ namespace UnityEngine
 
         internal static void Simulate()
         {
-            foreach (Component c in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList())
+            foreach (Component c in Host.ActiveComponents().ToList())
             {
                 if (c is Rigidbody body && !body.isKinematic)
                 {
