@@ -24,8 +24,8 @@ public class EndGameManager : MonoBehaviour
     }
     public void RestartGame()
     {
-        // Resets the shared day before reloading the current scene.
-        GameManager.Instance.day = 0;
+        // Resets the shared day to a fresh game's first day before reloading the current scene.
+        GameManager.Instance.day = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }

@@ -141,14 +141,19 @@ public class Granny : MonoBehaviour
         {
             if(playerRay.hidden)
             {
-                // Over two units away she keeps walking; the dead state stops the patrol block
-                // from overriding the destination.
+                // Over two units away she keeps moving, or walks if she stood still; the dead state
+                // stops the patrol block from overriding the destination.
                 if (Vector3.Distance(transform.position, playerRay.hiddenPos) > 2)
                 {
                     navMesh.destination = playerRay.hiddenPos;
                     grannyEnum = myEnum.dead;
                     tableDrop = false;
                     seePlayer = false;
+                    if (speed == 0)
+                    {
+                        speed = WALK_SPEED;
+                        anim.SetBool("walk", true);
+                    }
                 }
                 else if (speed != 0)
                 {

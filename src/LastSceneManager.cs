@@ -50,8 +50,8 @@ public class LastSceneManager : MonoBehaviour
     }
     public void RestartGame()
     {
-        // The day counter is reset before reloading so the new run starts from day 0.
-        GameManager.Instance.day = 0;
+        // The day counter is reset before reloading so the new run starts from day 1.
+        GameManager.Instance.day = 1;
         SceneManager.LoadScene("Main");
     }
 }

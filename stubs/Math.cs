@@ -50,25 +50,6 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 
-        /// <summary>
-        /// Treats both as directions from the origin: turns the direction by angle and blends the
-        /// lengths.
-        /// </summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float lengthA = a.magnitude, lengthB = b.magnitude;
-            Vector3 from = a.normalized, to = b.normalized;
-            float cos = Math.Clamp(Dot(from, to), -1f, 1f);
-            Vector3 across = (to - from * cos).normalized;
-            if (lengthA < 1e-5f || lengthB < 1e-5f || across.magnitude == 0)
-            {
-                return Lerp(a, b, t);
-            }
-            double angle = Math.Acos(cos) * t;
-            return (from * (float)Math.Cos(angle) + across * (float)Math.Sin(angle)) * (lengthA + (lengthB - lengthA) * t);
-        }
-
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
     }
 

@@ -237,7 +237,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J13_TheEndingPlaysAndItsRestartStartsDayZero()
+    public void J13_TheEndingPlaysAndItsRestartStartsDayOne()
     {
         Host.Step();
         EndGameManager endGame = Object.FindObjectOfType<EndGameManager>();
@@ -257,7 +257,7 @@ public class JobTests : Play
             Lines.Where(l => l.StartsWith("sound ")).Select(l => l.Substring(6)));
         Host.Click("RestartButton");
         Host.Step();
-        Assert.Equal(0, GameManager.Instance.day);
+        Assert.Equal(1, GameManager.Instance.day);
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
     }
 

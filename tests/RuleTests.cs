@@ -44,6 +44,22 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void HiddenNearTheEnemyWhileSheStandsAtHerPatrolPointTheHidingPlaceIsStillAttacked()
+    {
+        Granny granny = Get<Granny>("Granny");
+        granny.transform.position = new Vector3(0, 1, -9.5f);
+        foreach (string patrol in new[] { "Patrol0", "Patrol1", "Patrol2" })
+        {
+            Get(patrol).transform.position = granny.transform.position;
+        }
+        Host.PressButton("Crouch");
+        StandAt(0, -4);
+        Assert.Equal(0, granny.speed);
+        Wait(4);
+        Assert.True(Saw("anim Granny attack2!"));
+    }
+
+    [Fact]
     public void ThePatrolRunsOnlyFarFromThePlayer()
     {
         Granny granny = Get<Granny>("Granny");
@@ -163,7 +179,7 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void TheGameOverRestartStartsDayZero()
+    public void TheGameOverRestartStartsDayOne()
     {
         Host.Step();
         GameManager.Instance.day = 6;
@@ -171,7 +187,7 @@ public class RuleTests : Play
         Wait(1);
         Host.Click("RestartButton");
         Host.Step();
-        Assert.Equal(0, GameManager.Instance.day);
+        Assert.Equal(1, GameManager.Instance.day);
         Assert.Equal(3, Count("scene Main"));
     }
 }

@@ -32,9 +32,9 @@ namespace BriteFen.Misc
 			// A missing target logs a warning on every frame until one is assigned.
 			if (target)
 			{
-				// Slerp with followSpeed*deltaTime eases toward the target. At 5 and 60 fps the
+				// Lerp with followSpeed*deltaTime eases toward the target. At 5 and 60 fps the
 				// camera closes about 8% of the gap each frame.
-				transform.position = Vector3.Slerp (transform.position, target.position + offset, followSpeed*Time.deltaTime);
+				transform.position = Vector3.Lerp (transform.position, target.position + offset, followSpeed*Time.deltaTime);
 				if (lookAtTarget)
 					transform.LookAt(target.position);
 			}else{
