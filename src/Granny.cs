@@ -82,7 +82,7 @@ public class Granny : MonoBehaviour
             footSound = false;
             // At speed 0 the pending step is cancelled and the lock released at once, so steps
             // resume as soon as she moves again.
-            if (speed == 0)
+            if (speed == ZERO_SPEED)
             {
                 CancelInvoke("FOOTSTEPS");
                 footSound = true;
@@ -149,15 +149,15 @@ public class Granny : MonoBehaviour
                     grannyEnum = myEnum.dead;
                     tableDrop = false;
                     seePlayer = false;
-                    if (speed == 0)
+                    if (speed == ZERO_SPEED)
                     {
                         speed = WALK_SPEED;
                         anim.SetBool("walk", true);
                     }
                 }
-                else if (speed != 0)
+                else if (speed != ZERO_SPEED)
                 {
-                    speed = 0;
+                    speed = ZERO_SPEED;
                     anim.SetBool("walk", false);
                     anim.SetBool("run", false);
                     StartCoroutine(GrannyHiddenAttackRoutine());
@@ -269,12 +269,12 @@ public class Granny : MonoBehaviour
                     }
                    
                 }
-                else if (speed != 0)
+                else if (speed != ZERO_SPEED)
                 {
                     anim.SetBool("walk", false);
                     anim.SetBool("run", false);
                     anim.SetTrigger("lookAround");
-                    speed = 0;
+                    speed = ZERO_SPEED;
                     StartCoroutine(TABLE_DROP_FALSER_NEWRANDCOUNT());
                 }
             }
@@ -299,11 +299,11 @@ public class Granny : MonoBehaviour
                         navMesh.destination = patrols[randCount].position;
                     }
                 }
-                else if (speed != 0)
+                else if (speed != ZERO_SPEED)
                 {
                     anim.SetBool("walk", false);
                     anim.SetBool("run", false);
-                    speed = 0;
+                    speed = ZERO_SPEED;
                     seePlayer = false;
                     StartCoroutine(NEW_PATROL());
                 }
@@ -313,13 +313,13 @@ public class Granny : MonoBehaviour
         if (grannyEnum == myEnum.attack)
         {
             // speed is zeroed here so the catch sequence, sound and camera swap happen only once.
-            if(speed != 0)
+            if(speed != ZERO_SPEED)
             {
                 AudioManager.Instance.PlaySound(AudioManager.Instance.scare5, 1f);
                 // The hit is delayed 0.7 seconds to line up with the scare sound and camera
                 // change.
                 Invoke("GrannyAttack", 0.7f);
-                speed = 0;
+                speed = ZERO_SPEED;
                 playerMotor.enabled = false;
                 normalCam.SetActive(false);
                 deadCam.SetActive(true);
