@@ -41,9 +41,9 @@ public class LHEffect : MonoBehaviour {
 			Transform tmpEffect = null;
 			
 			if (fx.createAt)
-				tmpEffect = Instantiate(fx.effect,fx.createAt.position,fx.createAt.rotation) as Transform;
+				tmpEffect = Instantiate(fx.effect,fx.createAt.position,fx.createAt.rotation);
 			else
-				tmpEffect = Instantiate(fx.effect,Camera.main.transform.position,Camera.main.transform.rotation) as Transform;
+				tmpEffect = Instantiate(fx.effect,Camera.main.transform.position,Camera.main.transform.rotation);
 			
 			// A removeAfter of zero or less keeps the spawned effect alive.
 			if (fx.removeAfter > 0)
