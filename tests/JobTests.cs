@@ -48,7 +48,7 @@ public abstract class Play
 public class JobTests : Play
 {
     [Fact]
-    public void J1_ADayStartsFrozenAndFreesThePlayerAtFourSeconds()
+    public void ADayStartsFrozenAndFreesThePlayerAtFourSeconds()
     {
         Host.Step();
         PlayerMotor motor = Get<PlayerMotor>("Player");
@@ -67,7 +67,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J2_TheAxesMoveThePlayerInOneStance()
+    public void TheAxesMoveThePlayerInOneStance()
     {
         PlayerMotor motor = Get<PlayerMotor>("Player");
         Host.SetAxis("Vertical", 1);
@@ -90,7 +90,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J3_TheMouseTurnsThePlayerAndTiltsTheCamera()
+    public void TheMouseTurnsThePlayerAndTiltsTheCamera()
     {
         Host.SetAxis("Mouse X", 1);
         Wait(3.5f);
@@ -104,7 +104,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J4_TheEnemyPatrolsOpensDoorsAndChasesWhatSheSees()
+    public void TheEnemyPatrolsOpensDoorsAndChasesWhatSheSees()
     {
         Wait(6);
         Assert.True(Saw("anim Granny run=True") && Saw("anim Granny run=False") && Saw("anim HallDoor open=True"));
@@ -119,7 +119,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J5_ACatchCostsADayAndTheNextDayStarts()
+    public void ACatchCostsADayAndTheNextDayStarts()
     {
         Host.Step();
         GameManager manager = GameManager.Instance;
@@ -137,7 +137,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J6_HiddenNearTheEnemyTheHidingPlaceIsAttacked()
+    public void HiddenNearTheEnemyTheHidingPlaceIsAttacked()
     {
         Get("Granny").transform.position = new Vector3(0, 1, -9.5f);
         StandAt(0, -4);
@@ -148,7 +148,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J7_AnItemIsCarriedInItsHolderAndThrown()
+    public void AnItemIsCarriedInItsHolderAndThrown()
     {
         TapAt(-4, 0);
         Transform key = Get("RedKey").transform;
@@ -168,7 +168,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J8_TheRightKeyOpensItsLock()
+    public void TheRightKeyOpensItsLock()
     {
         TapAt(-4, 0);
         StandAt(-4, 4);
@@ -182,7 +182,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J9_TheKeypadCodeUnlocksItsDoor()
+    public void TheKeypadCodeUnlocksItsDoor()
     {
         foreach (int number in new[] { 1, 4, 5, 7 })
         {
@@ -193,7 +193,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J10_ATapOpensAnUnlockedDoorAndNotALockedOne()
+    public void ATapOpensAnUnlockedDoorAndNotALockedOne()
     {
         Animator door = Get<Animator>("KeypadDoor");
         TapAt(0, 4);
@@ -206,7 +206,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J11_TheCutterCutsTheCablesAndStopsTheCamera()
+    public void TheCutterCutsTheCablesAndStopsTheCamera()
     {
         TapAt(-10, 0);
         Assert.True(Saw("sound cameraDetect") && Get("CamCable"));
@@ -223,7 +223,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J12_TheAxeOnTheWoodAndTheGoldKeyInItsLockEscape()
+    public void TheAxeOnTheWoodAndTheGoldKeyInItsLockEscape()
     {
         TapAt(4, 0);
         TapAt(4, 4);
@@ -237,7 +237,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J13_TheEndingPlaysAndItsRestartStartsDayOne()
+    public void TheEndingPlaysAndItsRestartStartsDayOne()
     {
         Host.Step();
         EndGameManager endGame = Object.FindObjectOfType<EndGameManager>();
@@ -262,7 +262,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J14_AJumpscareScaresOnlyOnce()
+    public void AJumpscareScaresOnlyOnce()
     {
         StandAt(0, -8);
         Assert.True(Saw("sound scare2") && Get("Jumpscare3Ghost"));
@@ -274,7 +274,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J15_ThePausePanelOpensAndCloses()
+    public void ThePausePanelOpensAndCloses()
     {
         Wait(4.02f);
         Assert.Null(Get("PausePanel"));
@@ -285,7 +285,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J16_TheKitsComponentsWork()
+    public void TheKitsComponentsWork()
     {
         Scenes.Start("BriteFen");
         Transform player = Get("LHPlayer").transform, cam = Get("LHCamera").transform, box = Get("Box").transform;
